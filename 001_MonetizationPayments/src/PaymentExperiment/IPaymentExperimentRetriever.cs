@@ -7,6 +7,9 @@ namespace Monetization.Payments.PaymentExperiment
 	/// </summary>
 	public interface IPaymentExperimentRetriever
 	{
+		/// <summary>
+		/// Looks up the payment experiment for a purchase; no button or experiment value is passed.
+		/// </summary>
 		PaymentExperiment GetExperiment(string productName, double paymentAmount, string country, string referrer);
 	}
 }

@@ -19,7 +19,7 @@ namespace Analytics.AnalyticsProperties
         {
             get
             {
-                return _environmentProvider.GetEnvironment() == ApplicationEnvironment.Live
+                return _environmentProvider.GetEnvironment() == ApplicationEnvironment.Production
                     ? "http://appsettings.example/fvc/analytics.php"
                     : "http://staging-appsettings.example/fvc/analytics.php";
             }

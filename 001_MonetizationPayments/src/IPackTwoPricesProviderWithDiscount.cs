@@ -1,0 +1,9 @@
+namespace Monetization.Payments
+{
+	/// <summary>
+	/// Pack prices together with the discount offer.
+	/// </summary>
+	public interface IPackTwoPricesProviderWithDiscount : IPackTwoPricesProvider, IDiscountPriceProvider
+	{
+	}
+}

@@ -1,0 +1,14 @@
+using System;
+
+namespace Analytics.Events.FVC
+{
+	public class GiraffeSpeedPackShowFormOnceEvent : IEvent, IWizardSessionId
+	{
+		public Guid WizardSessionId { get; }
+
+		public GiraffeSpeedPackShowFormOnceEvent(Guid wizardSessionId)
+		{
+			WizardSessionId = wizardSessionId;
+		}
+	}
+}

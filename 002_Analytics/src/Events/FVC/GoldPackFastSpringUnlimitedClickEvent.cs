@@ -1,0 +1,10 @@
+namespace Analytics.Events.FVC
+{
+	public class GoldPackFastSpringUnlimitedClickEvent : CustomWatermarkTaggedEvent
+	{
+		public GoldPackFastSpringUnlimitedClickEvent(bool isCustomWatermark)
+			: base(isCustomWatermark)
+		{
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace Analytics.Events.FVC
+{
+	public class GoldPackPayPalOneYearClickEvent : CustomWatermarkTaggedEvent
+	{
+		public GoldPackPayPalOneYearClickEvent(bool isCustomWatermark)
+			: base(isCustomWatermark)
+		{
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace Analytics.Events.FVC
+{
+	public class GoldPackPayPalUnlimitedClickEvent : CustomWatermarkTaggedEvent
+	{
+		public GoldPackPayPalUnlimitedClickEvent(bool isCustomWatermark)
+			: base(isCustomWatermark)
+		{
+		}
+	}
+}

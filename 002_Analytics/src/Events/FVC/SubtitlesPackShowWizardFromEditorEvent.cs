@@ -1,0 +1,14 @@
+using System;
+
+namespace Analytics.Events.FVC
+{
+	public class SubtitlesPackShowWizardFromEditorEvent : IEvent, IWizardSessionId
+	{
+		public Guid WizardSessionId { get; }
+
+		public SubtitlesPackShowWizardFromEditorEvent(Guid wizardSessionId)
+		{
+			WizardSessionId = wizardSessionId;
+		}
+	}
+}

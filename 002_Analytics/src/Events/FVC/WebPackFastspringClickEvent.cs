@@ -1,0 +1,14 @@
+using System;
+
+namespace Analytics.Events.FVC
+{
+	public class WebPackFastspringClickEvent : IEvent, IWizardSessionId
+	{
+		public Guid WizardSessionId { get; }
+
+		public WebPackFastspringClickEvent(Guid wizardSessionId)
+		{
+			WizardSessionId = wizardSessionId;
+		}
+	}
+}

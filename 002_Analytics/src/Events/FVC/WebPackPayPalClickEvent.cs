@@ -1,0 +1,14 @@
+using System;
+
+namespace Analytics.Events.FVC
+{
+	public class WebPackPayPalClickEvent : IEvent, IWizardSessionId
+	{
+		public Guid WizardSessionId { get; }
+
+		public WebPackPayPalClickEvent(Guid wizardSessionId)
+		{
+			WizardSessionId = wizardSessionId;
+		}
+	}
+}

@@ -1,0 +1,12 @@
+namespace Analytics.Events.FVD
+{
+	public class ClickSubscriptionOneMonthEvent : IEvent
+	{
+		public string PaymentSystem { get; }
+
+		public ClickSubscriptionOneMonthEvent(string paymentSystem)
+		{
+			PaymentSystem = paymentSystem;
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace Analytics.Events.FVD
+{
+	public class PremiumPackShowPurchaseFormEvent : PremiumPackEventWithOrigin
+	{
+		public PremiumPackShowPurchaseFormEvent(PremiumPackEventOrigin eventOrigin)
+			: base(eventOrigin)
+		{
+		}
+	}
+}

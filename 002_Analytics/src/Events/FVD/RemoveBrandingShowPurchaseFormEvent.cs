@@ -1,0 +1,12 @@
+namespace Analytics.Events.FVD
+{
+	public class RemoveBrandingShowPurchaseFormEvent : IEvent
+	{
+		public string EventOrigin { get; }
+
+		public RemoveBrandingShowPurchaseFormEvent(string eventOrigin)
+		{
+			EventOrigin = eventOrigin;
+		}
+	}
+}

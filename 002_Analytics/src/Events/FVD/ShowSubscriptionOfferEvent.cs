@@ -1,0 +1,12 @@
+namespace Analytics.Events.FVD
+{
+	public class ShowSubscriptionOfferEvent : IEvent
+	{
+		public string PackName { get; }
+
+		public ShowSubscriptionOfferEvent(string packName)
+		{
+			PackName = packName;
+		}
+	}
+}

@@ -1,0 +1,12 @@
+namespace Common.Monetization
+{
+	/// <summary>
+	/// Makes the payments a purchase form offers.
+	/// </summary>
+	public interface IPaymentFactory
+	{
+		IWebPayment GetPayPalPayment();
+
+		IWebPayment GetCardWebPayment();
+	}
+}

@@ -1,0 +1,10 @@
+namespace Common.Tools
+{
+	/// <summary>
+	/// Registry hives that Regedit opens.
+	/// </summary>
+	public enum Hive
+	{
+		CurrentUser
+	}
+}
