@@ -164,6 +164,9 @@ namespace Tests
 			Assert.Equal(7, properties.ChunkSize);
 			_servers.Reachable = false;
 			Assert.Same(defaults, provider.GetAnalyticsProperties(defaults));
+			_servers.Delay = TimeSpan.FromSeconds(5);
+			var impatient = new HttpClient(_servers) { Timeout = TimeSpan.FromMilliseconds(100) };
+			Assert.Same(defaults, new AnalyticsPropertiesProvider(impatient, new Caller()).GetAnalyticsProperties(defaults));
 		}
 
 		[Theory]

@@ -32,6 +32,11 @@ namespace Stubs.Servers
 		public bool Reachable { get; set; } = true;
 
 		/// <summary>
+		/// How long every server takes before it answers, as a slow server does.
+		/// </summary>
+		public TimeSpan Delay { get; set; } = TimeSpan.Zero;
+
+		/// <summary>
 		/// The form fields of each hit Google Analytics received, in order.
 		/// </summary>
 		public List<IDictionary<string, string>> GoogleAnalyticsHits { get; } = new List<IDictionary<string, string>>();
@@ -43,6 +48,7 @@ namespace Stubs.Servers
 
 		protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
 		{
+			await Task.Delay(Delay, cancellationToken);
 			var uri = request.RequestUri;
 			var query = Parse(uri.Query.TrimStart('?'), Uri.UnescapeDataString);
 			switch (Reachable ? uri.Host + uri.AbsolutePath : string.Empty)

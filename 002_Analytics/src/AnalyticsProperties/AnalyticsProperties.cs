@@ -3,6 +3,7 @@ using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using System;
 using System.Net.Http;
+using System.Threading.Tasks;
 
 namespace Analytics.AnalyticsProperties
 {
@@ -49,7 +50,8 @@ namespace Analytics.AnalyticsProperties
                              .ToString())
                          ?? defaulValueProperties;
             }
-            catch (Exception ex) when (ex.InnerException is HttpRequestException)
+            catch (Exception ex) when (ex.InnerException is HttpRequestException ||
+                                       ex.InnerException is TaskCanceledException)
             {
                 result = defaulValueProperties; // default value
             }

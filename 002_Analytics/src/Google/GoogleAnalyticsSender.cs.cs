@@ -147,12 +147,15 @@ namespace Analytics.Google
 		{
 			try
 			{
+				Task[] runningRequests;
 				lock (_locker)
 				{
-					// The wait uses a snapshot of the list, so requests started or removed during
-					// the wait do not change the set being awaited.
-					Task.WaitAll(_runningRequests.ToArray(), TimeSpan.FromSeconds(10));
+					runningRequests = _runningRequests.ToArray();
 				}
+
+				// The wait uses a snapshot of the list, so requests started or removed during
+				// the wait do not change the set being awaited.
+				Task.WaitAll(runningRequests, TimeSpan.FromSeconds(10));
 			}
 			catch (Exception)
 			{
