@@ -30,35 +30,37 @@ namespace Monetization.Payments.PaymentExperiment
 			string country, string referrer, string experimentValue)
 		{
 			var uri = $"{_directLinkServiceBaseUrl}/payment?" +
-						$"productName={productName}" +
+						$"productName={Uri.EscapeDataString(productName)}" +
 						$"&paymentButton={paymentButton}" +
 						$"&price={paymentAmount.ToString(CultureInfo.InvariantCulture)}" +
 						$"&country={country}" +
-						$"&referrer={referrer}";
+						$"&referrer={Uri.EscapeDataString(referrer)}";
 
 			// The header sits on the shared client's defaults, so it is reset before each request
 			// to keep a previous variant from being sent.
 			AddExperimentHeader(experimentValue);
-			var response = _httpClient.GetAsync(uri).Result;
-			if (response.StatusCode == HttpStatusCode.MovedPermanently ||
-				response.StatusCode == HttpStatusCode.MovedPermanently)
+			using (var response = _httpClient.GetAsync(uri).Result)
 			{
-				var link = string.Empty;
-				var experiment = string.Empty;
-				// Without the experiment header, Location is ignored and both values stay empty.
-				if (response.Headers.TryGetValues(ExperimentHeader, out var values))
+				if (response.StatusCode == HttpStatusCode.MovedPermanently ||
+					response.StatusCode == HttpStatusCode.Redirect)
 				{
-					experiment = values.First();
-					if (response.Headers.Location != null)
+					var link = string.Empty;
+					var experiment = string.Empty;
+					// Without the experiment header, Location is ignored and both values stay empty.
+					if (response.Headers.TryGetValues(ExperimentHeader, out var values))
 					{
-						link = response.Headers.Location.AbsoluteUri;
+						experiment = values.First();
+						if (response.Headers.Location != null)
+						{
+							link = response.Headers.Location.AbsoluteUri;
+						}
 					}
+					return new PaymentExperiment(experiment, link);
 				}
-				return new PaymentExperiment(experiment, link);
-			}
 
-			// Any other status gives empty values, which callers treat as no link.
-			return new PaymentExperiment(string.Empty, string.Empty);
+				// Any other status gives empty values, which callers treat as no link.
+				return new PaymentExperiment(string.Empty, string.Empty);
+			}
 		}
 
 		private void AddExperimentHeader(string experimentValue)
