@@ -33,10 +33,10 @@ namespace Monetization.Payments.PaymentExperiment
 		private readonly IExtendablePaymentParametersBuilder _parametersBuilder;
 		private readonly IAnalytics _analytics;
 		private readonly HttpClient _httpClient;
-		private readonly IExperimentProvider _paymnetExperimentProvider;
+		private readonly IExperimentProvider _paymentExperimentProvider;
 
 		public RemotePaymentFactory(string payPalProductId, string fastSpringUrlEnd, double paymentAmount,
-			Guid userGuid, string cultureName, string country, IExperimentProvider paymnetExperimentProvider,
+			Guid userGuid, string cultureName, string country, IExperimentProvider paymentExperimentProvider,
 			IWebPaymentAnalyticsSender webPaymentAnalyticsSender, IEnvironmentProvider environmentProvider,
 			IOfferCurrencyProvider currencyProvider, IExtendablePaymentParametersBuilder parametersBuilder,
 			IAnalytics analytics, HttpClient httpClient)
@@ -47,7 +47,7 @@ namespace Monetization.Payments.PaymentExperiment
 			_userGuid = userGuid;
 			_cultureName = cultureName;
 			_country = country;
-			_paymnetExperimentProvider = paymnetExperimentProvider;
+			_paymentExperimentProvider = paymentExperimentProvider;
 			_webPaymentAnalyticsSender = webPaymentAnalyticsSender;
 			_environmentProvider = environmentProvider;
 			_currencyProvider = currencyProvider;
@@ -75,7 +75,7 @@ namespace Monetization.Payments.PaymentExperiment
 		{
 			// Card experiment variants are kept in the current user's registry under this path, so
 			// a user keeps a variant across runs.
-			var paymentExperimentRetriever = new FastSpringPaymentExperimentRetriever(_paymnetExperimentProvider,
+			var paymentExperimentRetriever = new FastSpringPaymentExperimentRetriever(_paymentExperimentProvider,
 				new PaymentLinkExperimentsStorage(new Regedit(Hive.CurrentUser, PaymentByCardExperimentsPath)));
 
 			// Fallback card links are built under this base with the product path appended.

@@ -36,7 +36,7 @@ namespace Analytics.AnalyticsProperties
         /// <summary>
         /// Gets all analytics properties
         /// </summary>
-        public AnalyticsProperties GetAnalyticsProperties(AnalyticsProperties defaulValueProperties)
+        public AnalyticsProperties GetAnalyticsProperties(AnalyticsProperties defaultValueProperties)
         {
             AnalyticsProperties result;
 
@@ -48,12 +48,12 @@ namespace Analytics.AnalyticsProperties
                 result = JsonConvert
                              .DeserializeObject<AnalyticsProperties>(o["UserBehaviour"]
                              .ToString())
-                         ?? defaulValueProperties;
+                         ?? defaultValueProperties;
             }
             catch (Exception ex) when (ex.InnerException is HttpRequestException ||
                                        ex.InnerException is TaskCanceledException)
             {
-                result = defaulValueProperties; // default value
+                result = defaultValueProperties; // default value
             }
             
             return result;

@@ -95,7 +95,7 @@ namespace Analytics.Google
 		private const string Tier2PriceEuro = "A/B_Test_Tier_2_price_euro";
 		private const string ReactivateKey = "ReactivationKey";
 		private const string ParsingErrors = "ParsingErrors";
-		private const string DecelarationExperiment = "A/B_Test_Deceleration_Paid_vs_Free";
+		private const string DecelerationExperiment = "A/B_Test_Deceleration_Paid_vs_Free";
 		private const string Download = "Download";
 		private const string Deceleration = "Deceleration";
 		private const string PremiumPack = "Premium Pack";
@@ -173,7 +173,7 @@ namespace Analytics.Google
 					SendGoogleAnalyticsEvent(GoldPackSalesPipeline, NPS, "send_feedback",
 						feedbackSentEvent.Rate.ToString());
 					break;
-				case FeedbackBannerClosedEvent fedbackBannerClosedEvent:
+				case FeedbackBannerClosedEvent feedbackBannerClosedEvent:
 					SendGoogleAnalyticsEvent(GoldPackSalesPipeline, NPS, "close_banner");
 					break;
 				case FeedbackBannerShownEvent feedbackBannerShownEvent:
@@ -373,7 +373,7 @@ namespace Analytics.Google
 						youtubeParsingFailedEvent.ErrorUrl);
 					break;
 				case ExperimentDecelerationOnAppFirstStartEvent experimentDecelerationOnAppFirstStartEvent:
-					SendGoogleAnalyticsEvent(FvdExperimentsTrackingId, DecelarationExperiment,
+					SendGoogleAnalyticsEvent(FvdExperimentsTrackingId, DecelerationExperiment,
 						experimentDecelerationOnAppFirstStartEvent.Variant);
 					break;
 				case ExperimentTrialOnAppFirstStartEvent experimentTrialOnAppFirstStartEvent:
