@@ -26,7 +26,7 @@ namespace Monetization.Payments
 
 		private readonly string _productId;
 		private readonly double _paymentAmount;
-		private readonly string _cultureInfo;
+		private readonly string _cultureName;
 		private readonly IEnvironmentProvider _environmentProvider;
 		private readonly IAnalytics _analytics;
 		private readonly HttpClient _httpClient;
@@ -36,7 +36,7 @@ namespace Monetization.Payments
 		public ServerSuppliedPayPalPayment(
 			string productId,
 			double paymentAmount,
-			string cultureInfo,
+			string cultureName,
 			IWebPaymentAnalyticsSender webPaymentAnalyticsSender,
 			IEnvironmentProvider environmentProvider,
 			IAnalytics analytics,
@@ -50,7 +50,7 @@ namespace Monetization.Payments
 			AnalyticSessionGuid = Guid.Empty;
 			_productId = productId;
 			_paymentAmount = paymentAmount;
-			_cultureInfo = cultureInfo;
+			_cultureName = cultureName;
 			_environmentProvider = environmentProvider;
 			_analytics = analytics;
 			_httpClient = httpClient;
@@ -62,7 +62,7 @@ namespace Monetization.Payments
 		{
 			// Any environment other than Production uses the staging endpoint.
 			var paymentUrl = _environmentProvider.GetEnvironment() == ApplicationEnvironment.Production ? UrlBase : UrlBaseStaging;
-			var countryCode = ConvertToPayPalCountry(ExtractCountryCode(_cultureInfo));
+			var countryCode = ConvertToPayPalCountry(ExtractCountryCode(_cultureName));
 			var customString = ObjectToBase64EncodedJsonSerializator.Serialize(new {ID = AnalyticSessionGuid.ToString()});
 
 			// Invariant culture keeps 29.99 from being sent as 29,99.
@@ -112,10 +112,10 @@ namespace Monetization.Payments
 			}
 			if (cultureName.Length > 2)
 			{
-				var matches = Regex.Match(cultureName, @"-([A-Z]{2})");
-				if(matches.Success)
+				var match = Regex.Match(cultureName, @"-([A-Z]{2})");
+				if(match.Success)
 				{
-					return matches.Groups[1].Value;
+					return match.Groups[1].Value;
 				}
 				return null;
 			}

@@ -16,7 +16,7 @@ namespace Analytics.AnalyticsProperties
         private readonly HttpClient _client;
         private readonly IEnvironmentProvider _environmentProvider;
 
-        private string _appSettingsUrl
+        private string AppSettingsUrl
         {
             get
             {
@@ -44,7 +44,7 @@ namespace Analytics.AnalyticsProperties
             {
                 // Blocks on the request; the JSON must hold a "UserBehaviour" key, or indexing it
                 // throws.
-                JObject o = JObject.Parse(_client.GetStringAsync(new Uri(_appSettingsUrl)).Result);
+                JObject o = JObject.Parse(_client.GetStringAsync(new Uri(AppSettingsUrl)).Result);
                 result = JsonConvert
                              .DeserializeObject<AnalyticsProperties>(o["UserBehaviour"]
                              .ToString())
