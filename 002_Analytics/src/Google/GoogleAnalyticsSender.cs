@@ -69,7 +69,7 @@ namespace Analytics.Google
 
 		#region Tracking IDs
 
-		private const string GoldPackSalesPipeline = "YOUR_GOLD_PACK_TRACKING_ID";
+		private const string GoldPackSalesPipelineTrackingId = "YOUR_GOLD_PACK_TRACKING_ID";
 		private const string SubtitlesPackTrackingId = "YOUR_SUBTITLES_PACK_TRACKING_ID";
 		private const string FvcExperimentsTrackingId = "YOUR_FVC_EXPERIMENTS_TRACKING_ID";
 		private const string FvcPackBannedKeysTrackingId = "YOUR_FVC_PACK_BANNED_KEYS_TRACKING_ID";
@@ -170,32 +170,32 @@ namespace Analytics.Google
 			switch (@event)
 			{
 				case FeedbackSentEvent feedbackSentEvent:
-					SendGoogleAnalyticsEvent(GoldPackSalesPipeline, NPS, "send_feedback",
+					SendGoogleAnalyticsEvent(GoldPackSalesPipelineTrackingId, NPS, "send_feedback",
 						feedbackSentEvent.Rate.ToString());
 					break;
 				case FeedbackBannerClosedEvent feedbackBannerClosedEvent:
-					SendGoogleAnalyticsEvent(GoldPackSalesPipeline, NPS, "close_banner");
+					SendGoogleAnalyticsEvent(GoldPackSalesPipelineTrackingId, NPS, "close_banner");
 					break;
 				case FeedbackBannerShownEvent feedbackBannerShownEvent:
-					SendGoogleAnalyticsEvent(GoldPackSalesPipeline, NPS, "show_banner");
+					SendGoogleAnalyticsEvent(GoldPackSalesPipelineTrackingId, NPS, "show_banner");
 					break;
 				case ShareWithFriendsBannerShownEvent shareWithFriendsBannerShownEvent:
-					SendGoogleAnalyticsEvent(GoldPackSalesPipeline, NPS, "show_share_banner");
+					SendGoogleAnalyticsEvent(GoldPackSalesPipelineTrackingId, NPS, "show_share_banner");
 					break;
 				case ShareWithFriendsSocialButtonClickEvent shareWithFriendsSocialButtonClickEvent:
-					SendGoogleAnalyticsEvent(GoldPackSalesPipeline, NPS, "click_share",
+					SendGoogleAnalyticsEvent(GoldPackSalesPipelineTrackingId, NPS, "click_share",
 						shareWithFriendsSocialButtonClickEvent.SocialNetwork);
 					break;
 				case LicenseKeyActivatedInCommonActivationWindowEvent licenseKeyActivatedInCommonActivationWindowEvent:
-					SendGoogleAnalyticsEvent(GoldPackSalesPipeline, CommonActivationWindow, "activation",
+					SendGoogleAnalyticsEvent(GoldPackSalesPipelineTrackingId, CommonActivationWindow, "activation",
 						licenseKeyActivatedInCommonActivationWindowEvent.ApplicationShortName);
 					break;
 				case CommonActivationWindowClosedEvent commonActivationWindowClosedEvent:
-					SendGoogleAnalyticsEvent(GoldPackSalesPipeline, CommonActivationWindow, "close_window",
+					SendGoogleAnalyticsEvent(GoldPackSalesPipelineTrackingId, CommonActivationWindow, "close_window",
 						commonActivationWindowClosedEvent.ApplicationShortName);
 					break;
 				case ToolbarActivateKeyButtonClickedEvent toolbarActivateKeyButtonClickedEvent:
-					SendGoogleAnalyticsEvent(GoldPackSalesPipeline, CommonActivationWindow, "show_window",
+					SendGoogleAnalyticsEvent(GoldPackSalesPipelineTrackingId, CommonActivationWindow, "show_window",
 						toolbarActivateKeyButtonClickedEvent.ApplicationShortName);
 					break;
 				case ExperimentWatermarkOnAppStartEvent experimentWatermarkOnAppStartEvent:
@@ -209,14 +209,14 @@ namespace Analytics.Google
 				// Form views go through the "Once" path, so repeated views within one wizard
 				// session count as a single hit.
 				case GiraffeGoldPackShowFormEvent giraffeGoldPackShowFormEvent:
-					SendGoogleAnalyticsEventOnce(GetEventKey(giraffeGoldPackShowFormEvent), GoldPackSalesPipeline,
+					SendGoogleAnalyticsEventOnce(GetEventKey(giraffeGoldPackShowFormEvent), GoldPackSalesPipelineTrackingId,
 						SalesPipeline, "sale_gold", "show_gold_purchase_form_85%");
 					break;
 				case GiraffeGoldPackPayPalClickEvent giraffeGoldPackPayPalClickEvent:
-					SendGoogleAnalyticsEvent(GoldPackSalesPipeline, SalesPipeline, "sale_gold", "paypal_85%");
+					SendGoogleAnalyticsEvent(GoldPackSalesPipelineTrackingId, SalesPipeline, "sale_gold", "paypal_85%");
 					break;
 				case GiraffeGoldPackFastSpringClickEvent giraffeGoldPackFastSpringClickEvent:
-					SendGoogleAnalyticsEvent(GoldPackSalesPipeline, SalesPipeline, "sale_gold", "card_85%");
+					SendGoogleAnalyticsEvent(GoldPackSalesPipelineTrackingId, SalesPipeline, "sale_gold", "card_85%");
 					break;
 				case GiraffeSubtitlesPackShowFormEvent giraffeSubtitlesPackShowFormEvent:
 					SendGoogleAnalyticsEventOnce(GetEventKey(giraffeSubtitlesPackShowFormEvent), SubtitlesPackTrackingId,
@@ -231,87 +231,87 @@ namespace Analytics.Google
 				// This speed-pack view is sent on every call. The "Once" event type just below
 				// sends the same hit only once per session.
 				case GiraffeSpeedPackShowFormEvent giraffeSpeedPackShowFormEvent:
-					SendGoogleAnalyticsEvent(GoldPackSalesPipeline, SpeedPack, "sale_speed_pack",
+					SendGoogleAnalyticsEvent(GoldPackSalesPipelineTrackingId, SpeedPack, "sale_speed_pack",
 						"show_speed_pack_purchase_form_45%");
 					break;
 				case GiraffeSpeedPackShowFormOnceEvent giraffeSpeedPackShowFormOnceEvent:
 					SendGoogleAnalyticsEventOnce(GetEventKey(giraffeSpeedPackShowFormOnceEvent),
-						GoldPackSalesPipeline, SpeedPack, "sale_speed_pack",
+						GoldPackSalesPipelineTrackingId, SpeedPack, "sale_speed_pack",
 						"show_speed_pack_purchase_form_45%");
 					break;
 				case GiraffeSpeedPackSaleEvent giraffeSpeedPackSaleEvent:
-					SendGoogleAnalyticsEvent(GoldPackSalesPipeline, SpeedPack, "sale_speed_pack",
+					SendGoogleAnalyticsEvent(GoldPackSalesPipelineTrackingId, SpeedPack, "sale_speed_pack",
 						giraffeSpeedPackSaleEvent.CodePaymentSystem);
 					break;
 				case GiraffeWebPackShowFormEvent giraffeWebPackShowFormEvent:
-					SendGoogleAnalyticsEventOnce(GetEventKey(giraffeWebPackShowFormEvent), GoldPackSalesPipeline,
+					SendGoogleAnalyticsEventOnce(GetEventKey(giraffeWebPackShowFormEvent), GoldPackSalesPipelineTrackingId,
 						WebPack, "sale_web_pack", "show_web_pack_purchase_form");
 					break;
 				// Payment choices in the web pack are also deduplicated per wizard session, unlike
 				// the click events of the other packs.
 				case WebPackPayPalClickEvent webPackPayPalClickEvent:
-					SendGoogleAnalyticsEventOnce(GetEventKey(webPackPayPalClickEvent), GoldPackSalesPipeline, WebPack,
+					SendGoogleAnalyticsEventOnce(GetEventKey(webPackPayPalClickEvent), GoldPackSalesPipelineTrackingId, WebPack,
 						"pay_selected", "paypal");
 					break;
 				case WebPackFastspringClickEvent webPackFastspringClickEvent:
-					SendGoogleAnalyticsEventOnce(GetEventKey(webPackFastspringClickEvent), GoldPackSalesPipeline, WebPack,
+					SendGoogleAnalyticsEventOnce(GetEventKey(webPackFastspringClickEvent), GoldPackSalesPipelineTrackingId, WebPack,
 						"pay_selected", "card");
 					break;
 				case GiraffeWebPackPayPalClickEvent giraffeWebPackPayPalClickEvent:
-					SendGoogleAnalyticsEventOnce(GetEventKey(giraffeWebPackPayPalClickEvent), GoldPackSalesPipeline,
+					SendGoogleAnalyticsEventOnce(GetEventKey(giraffeWebPackPayPalClickEvent), GoldPackSalesPipelineTrackingId,
 						WebPack, "sale_web_pack", "paypal");
 					break;
 				case GiraffeWebPackFastspringClickEvent giraffeWebPackFastspringClickEvent:
 					SendGoogleAnalyticsEventOnce(GetEventKey(giraffeWebPackFastspringClickEvent),
-						GoldPackSalesPipeline, WebPack, "sale_web_pack", "card");
+						GoldPackSalesPipelineTrackingId, WebPack, "sale_web_pack", "card");
 					break;
 				case LicenseServerStatusInaccessibilityEvent licenseServerStatusInaccessibilityEvent:
-					SendGoogleAnalyticsEvent(GoldPackSalesPipeline, LicenseServerStatusInaccessibility,
+					SendGoogleAnalyticsEvent(GoldPackSalesPipelineTrackingId, LicenseServerStatusInaccessibility,
 						"host_server_changed_v2");
 					break;
 				case GoldPackShowWizardFromMenuEvent goldPackShowWizardFromMenuEvent:
-					SendGoogleAnalyticsEventOnce(GetEventKey(goldPackShowWizardFromMenuEvent), GoldPackSalesPipeline,
+					SendGoogleAnalyticsEventOnce(GetEventKey(goldPackShowWizardFromMenuEvent), GoldPackSalesPipelineTrackingId,
 						SalesPipeline, "show_gold_purchase_form", "2_prices_help");
 					break;
 				case GoldPackShowWizardFromAdsEvent goldPackShowWizardFromAdsEvent:
-					SendGoogleAnalyticsEventOnce(GetEventKey(goldPackShowWizardFromAdsEvent), GoldPackSalesPipeline,
+					SendGoogleAnalyticsEventOnce(GetEventKey(goldPackShowWizardFromAdsEvent), GoldPackSalesPipelineTrackingId,
 						SalesPipeline, "show_gold_purchase_form", "2_prices_main_banner_install");
 					break;
 				case GoldPackShowWizardFromDvdEvent goldPackShowWizardFromDvdEvent:
-					SendGoogleAnalyticsEventOnce(GetEventKey(goldPackShowWizardFromDvdEvent), GoldPackSalesPipeline,
+					SendGoogleAnalyticsEventOnce(GetEventKey(goldPackShowWizardFromDvdEvent), GoldPackSalesPipelineTrackingId,
 						SalesPipeline, "show_gold_purchase_form", "2_prices_DVD");
 					break;
 				case GoldPackShowWizardFromConversionEvent goldPackShowWizardFromConversionEvent:
 					SendGoogleAnalyticsEventOnce(GetEventKey(goldPackShowWizardFromConversionEvent),
-						GoldPackSalesPipeline, SalesPipeline, "show_gold_purchase_form", "2_prices_conversion");
+						GoldPackSalesPipelineTrackingId, SalesPipeline, "show_gold_purchase_form", "2_prices_conversion");
 					break;
 				case GoldPackShowWizardEvent goldPackShowWizardEvent:
-					SendGoogleAnalyticsEventOnce(GetEventKey(goldPackShowWizardEvent), GoldPackSalesPipeline,
+					SendGoogleAnalyticsEventOnce(GetEventKey(goldPackShowWizardEvent), GoldPackSalesPipelineTrackingId,
 						SalesPipeline, "show_gold_purchase_form");
 					break;
 				case GoldPackShowWizardFromCustomWatermarkEvent goldPackShowWizardFromCustomWatermarkEvent:
 					SendGoogleAnalyticsEventOnce(GetEventKey(goldPackShowWizardFromCustomWatermarkEvent),
-						GoldPackSalesPipeline, CustomWatermark, "show_purchase_form");
+						GoldPackSalesPipelineTrackingId, CustomWatermark, "show_purchase_form");
 					break;
 				case CustomWatermarkShowBannerEvent customWatermarkShowBannerEvent:
-					SendGoogleAnalyticsEvent(GoldPackSalesPipeline, CustomWatermark, "show_banner");
+					SendGoogleAnalyticsEvent(GoldPackSalesPipelineTrackingId, CustomWatermark, "show_banner");
 					break;
 				case GoldPackFastSpringOneYearClickEvent goldPackFastSpringOneYearClickEvent:
-					SendGoogleAnalyticsEvent(GoldPackSalesPipeline,
+					SendGoogleAnalyticsEvent(GoldPackSalesPipelineTrackingId,
 						GetCategoryForCustomWatermarkTaggedEvent(goldPackFastSpringOneYearClickEvent), "gold_9_price_selected",
 						"card");
 					break;
 				case GoldPackFastSpringUnlimitedClickEvent goldPackFastSpringUnlimitedClickEvent:
-					SendGoogleAnalyticsEvent(GoldPackSalesPipeline,
+					SendGoogleAnalyticsEvent(GoldPackSalesPipelineTrackingId,
 						GetCategoryForCustomWatermarkTaggedEvent(goldPackFastSpringUnlimitedClickEvent), "gold_19_price_selected",
 						"card");
 					break;
 				case GoldPackPayPalOneYearClickEvent goldPackPayPalOneYearClickEvent:
-					SendGoogleAnalyticsEvent(GoldPackSalesPipeline,
+					SendGoogleAnalyticsEvent(GoldPackSalesPipelineTrackingId,
 						GetCategoryForCustomWatermarkTaggedEvent(goldPackPayPalOneYearClickEvent), "gold_9_price_selected", "paypal");
 					break;
 				case GoldPackPayPalUnlimitedClickEvent goldPackPayPalUnlimitedClickEvent:
-					SendGoogleAnalyticsEvent(GoldPackSalesPipeline,
+					SendGoogleAnalyticsEvent(GoldPackSalesPipelineTrackingId,
 						GetCategoryForCustomWatermarkTaggedEvent(goldPackPayPalUnlimitedClickEvent), "gold_19_price_selected",
 						"paypal");
 					break;
@@ -360,13 +360,13 @@ namespace Analytics.Google
 						experimentPriceTier2EuroEvent.CurrencyVariant);
 					break;
 				case ReactivateKeyShowEvent reactivateKeyShowEvent:
-					SendGoogleAnalyticsEvent(GoldPackSalesPipeline, ReactivateKey, "show_button");
+					SendGoogleAnalyticsEvent(GoldPackSalesPipelineTrackingId, ReactivateKey, "show_button");
 					break;
 				case ReactivateKeySuccessEvent reactivateKeySuccessEvent:
-					SendGoogleAnalyticsEvent(GoldPackSalesPipeline, ReactivateKey, "show_success");
+					SendGoogleAnalyticsEvent(GoldPackSalesPipelineTrackingId, ReactivateKey, "show_success");
 					break;
 				case ReactivateKeyFailedEvent reactivateKeyFailedEvent:
-					SendGoogleAnalyticsEvent(GoldPackSalesPipeline, ReactivateKey, "show_fail");
+					SendGoogleAnalyticsEvent(GoldPackSalesPipelineTrackingId, ReactivateKey, "show_fail");
 					break;
 				case YoutubeParsingFailedEvent youtubeParsingFailedEvent:
 					SendGoogleAnalyticsEvent(FvdPremiumPackTrackingId, ParsingErrors, "parse",
@@ -438,19 +438,19 @@ namespace Analytics.Google
 						productUpdaterEvent.Action);
 					break;
 				case ShowPushOfferEvent _:
-					SendGoogleAnalyticsEvent(GoldPackSalesPipeline, PushOffer, "show_offer");
+					SendGoogleAnalyticsEvent(GoldPackSalesPipelineTrackingId, PushOffer, "show_offer");
 					break;
 				case ClickOnPushOfferEvent _:
-					SendGoogleAnalyticsEvent(GoldPackSalesPipeline, PushOffer, "click_offer");
+					SendGoogleAnalyticsEvent(GoldPackSalesPipelineTrackingId, PushOffer, "click_offer");
 					break;
 				case CloseByCrossPushOfferEvent _:
-					SendGoogleAnalyticsEvent(GoldPackSalesPipeline, PushOffer, "close_offer");
+					SendGoogleAnalyticsEvent(GoldPackSalesPipelineTrackingId, PushOffer, "close_offer");
 					break;
 				case DefaultCardPaymentLinkGeneratedEvent _:
-					SendGoogleAnalyticsEvent(GoldPackSalesPipeline, DDL, "default_link", "card");
+					SendGoogleAnalyticsEvent(GoldPackSalesPipelineTrackingId, DDL, "default_link", "card");
 					break;
 				case DefaultPaypalPaymentLinkGeneratedEvent _:
-					SendGoogleAnalyticsEvent(GoldPackSalesPipeline, DDL, "default_link", "paypal");
+					SendGoogleAnalyticsEvent(GoldPackSalesPipelineTrackingId, DDL, "default_link", "paypal");
 					break;
 				case GiftPopupWindowShownEvent _:
 					SendGoogleAnalyticsEvent(FvcExperimentsTrackingId, Gift, "show_success_activation");
